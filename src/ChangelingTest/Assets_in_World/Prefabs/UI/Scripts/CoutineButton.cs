@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class CoutineButton : MonoBehaviour {
+	// Use this for initialization
+	void Awake () {
+	
+	}
+
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    void OnMouseDown() {
+        GameObject parent = transform.parent.gameObject;
+        Debug.Log("AAAAAAAAA" + parent.name);
+        Destroy(parent);
+    }
+}
