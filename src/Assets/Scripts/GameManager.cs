@@ -14,9 +14,11 @@ public class GameManager : MonoBehaviour {
 	public static string nextLevelname;
 	public GameObject WinnerEffect;
 	public GameObject QuitDialog;
+	public GameObject HomeDialog;
 
 	private static AudioClip[] Au_good_temp;
 	private static AudioClip[] Au_bad_temp;
+	private static GameObject HomeDialog_temp;
 	private static float soundLength;
 
 	public static void LoadLevel (string nameLevel){
@@ -37,6 +39,7 @@ public class GameManager : MonoBehaviour {
 		myAu = audio;
 		Au_bad_temp = Au_bad;
 		Au_good_temp = Au_good;
+		HomeDialog_temp = HomeDialog;
 		HideBanner();
 	}
 	
@@ -70,6 +73,7 @@ public class GameManager : MonoBehaviour {
 
 	public static void showHomeDialog(){
 		if(_HomeDialog == null){
+			_HomeDialog = (GameObject)Instantiate(HomeDialog_temp,HomeDialog_temp.transform.position,HomeDialog_temp.transform.rotation);
 		}
 	}
 	
@@ -80,15 +84,15 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public static void ShowBanner(){
-
+		MyAdsManager.ShowBanner();
 	}
 
 	public static void HideBanner(){
-
+		MyAdsManager.HideBanner();
 	}
 
 	public static void ShowInterStitial(){
-		
+		MyAdsManager.ShowInterStitial();
 	}
 
 	void OnDestroy(){

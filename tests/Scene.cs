@@ -1,0 +1,69 @@
+// The tests' one scene helper: builds objects with the real scripts, runs frames, moves the pointer.
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Scene {
+	protected const float Dt = 0.02f;
+
+	protected Scene() {
+		Engine.Reset();
+		MyAdsManager.Reset();
+		GameObject cam = Make("CameraP", 0, 0);
+		cam.transform.position = new Vector3(0, 0, -10);
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+	}
+
+	protected static GameObject Make(string name, float x, float y, GameObject parent = null) {
+		GameObject g = new GameObject(name);
+		if (parent != null) g.transform.parent = parent.transform;
+		g.transform.position = new Vector3(x, y, 0);
+		return g;
+	}
+
+	// An object with a sprite and a box collider of the given size.
+	protected static GameObject Box(string name, float x, float y, float size = 1, GameObject parent = null) {
+		GameObject g = Make(name, x, y, parent);
+		g.AddComponent<SpriteRenderer>().sprite = Blank();
+		g.AddComponent<BoxCollider2D>().size = new Vector2(size, size);
+		return g;
+	}
+
+	protected static Sprite Blank(int w = 4, int h = 4) {
+		return Sprite.Create(new Texture2D(w, h), new Rect(0, 0, w, h), new Vector2(.5f, .5f));
+	}
+
+	protected static AudioClip Clip(string name, float length = 1) {
+		return new AudioClip { name = name, length = length };
+	}
+
+	// A GameManager with its music source, two good clips and one bad one.
+	protected static GameManager Manager() {
+		GameObject g = Make("GameManager", 0, 0);
+		g.AddComponent<AudioSource>();
+		GameManager gm = g.AddComponent<GameManager>();
+		gm.Au_good = new[] { Clip("good1", 1), Clip("good2", 2) };
+		gm.Au_bad = new[] { Clip("bad", 3) };
+		return gm;
+	}
+
+	protected static void Frame() { Engine.Step(Dt); }
+
+	protected static void Run(float seconds) {
+		for (float t = 0; t < seconds - Dt / 2; t += Dt) Frame();
+	}
+
+	protected static void Point(float x, float y) { Input.mousePosition = new Vector3(x * 100, y * 100, 0); }
+
+	protected static void Press(float x, float y) { Point(x, y); Input.leftButton = true; Frame(); }
+
+	protected static void DragTo(float x, float y) { Point(x, y); Frame(); }
+
+	protected static void Release() { Input.leftButton = false; Frame(); }
+
+	protected static void Click(float x, float y) { Press(x, y); Release(); }
+
+	protected static void Key(KeyCode key) { Input.PressKey(key); Frame(); }
+}
