@@ -30,7 +30,7 @@ public class SoundPlayAddon : MonoBehaviour {
 
 	void OnDestroy(){
 		if(playOnDel){
-			play();
+			doAction();
 		}
 	}
 
