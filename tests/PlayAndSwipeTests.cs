@@ -1,0 +1,144 @@
+using UnityEngine;
+using Xunit;
+
+// Jobs 11 and 12: drop to play, swipe menu.
+public class PlayAndSwipeTests : Scene {
+	DragNPlayObject Toy(GameObject target) {
+		GameObject toy = Box("Ball", 0, 0);
+		toy.AddComponent<Drag>();
+		DragNPlayObject play = toy.AddComponent<DragNPlayObject>();
+		play.target = target.collider2D;
+		play.onTargetAction = Make("Dance", 9, 9);
+		return play;
+	}
+
+	[Fact]
+	public void ToyOnItsTargetPlaysThenComesBackWithTheButtons() {
+		DragNPlayObject play = Toy(Box("Dog", 4, 0, 2));
+		play.disableButtonsOnAction = true;
+		GameObject button = Box("Button", -3, 0), hidden = Box("Hidden", -5, 0);
+		button.tag = hidden.tag = "ButtonItem";
+		Frame();
+		hidden.GetComponent<SpriteRenderer>().enabled = false;
+		Press(0, 0);
+		DragTo(3, 0);
+		Release();
+		Assert.True(play.onTargetAction.activeSelf);
+		Assert.False(play.GetComponent<SpriteRenderer>().enabled);
+		Assert.False(play.collider2D.enabled);
+		Assert.False(button.collider2D.enabled);
+		Run(2.9f);
+		Assert.True(play.onTargetAction.activeSelf);
+		Run(0.2f);
+		Assert.False(play.onTargetAction.activeSelf);
+		Assert.Equal(Vector3.zero, play.transform.position);
+		Assert.True(play.GetComponent<SpriteRenderer>().enabled);
+		Assert.True(play.collider2D.enabled);
+		Assert.True(button.collider2D.enabled);
+		Assert.False(hidden.collider2D.enabled);
+	}
+
+	[Fact]
+	public void ToyByTagSetsTheAnimatorStageAndStaysWhenDeletedOnTarget() {
+		GameObject bowl = Box("Bowl", 4, 0, 2);
+		bowl.tag = "Food";
+		DragNPlayObject play = Toy(Box("Cat", -4, 0));
+		play.targetmode = DragNPlayObject.TargetMode.BYTAG;
+		play.targetTag = "Food";
+		play.actionMode = DragNPlayObject.ActionMode.ChangeAnimaionStage;
+		play.onTargetAnimator = bowl.AddComponent<Animator>();
+		play.onTargetAnimatorStage = 2;
+		play.delOnTarget = true;
+		Frame();
+		Press(0, 0);
+		DragTo(3, 0);
+		Release();
+		Assert.Equal(2, play.onTargetAnimator.GetInteger("stage"));
+		Run(4);
+		Assert.False(play.GetComponent<SpriteRenderer>().enabled);
+		Assert.Equal(new Vector3(3, 0, 0), play.transform.position);
+	}
+
+	SwipeMenu Menu() {
+		GameObject menu = Box("Menu", 0, 0, 4);
+		GameObject first = Box("Pan", -1, 0, 0.8f, menu);
+		Box("Pot", 1, 0, 0.8f, menu);
+		SwipeMenu swipe = menu.AddComponent<SwipeMenu>();
+		swipe.Ngang = true;
+		swipe.L = -1;
+		swipe.R = 1;
+		swipe.ButtonEffect = Make("Glow", 9, 9);
+		swipe.onButtonCickSound = Clip("tap");
+		DragOnMenu2 carry = first.AddComponent<DragOnMenu2>();
+		carry.thing = Make("PanShadow", -1, 0);
+		carry.thing.AddComponent<BoxCollider2D>();
+		return swipe;
+	}
+
+	[Fact]
+	public void SwipedMenuEasesBackInsideItsBounds() {
+		SwipeMenu menu = Menu();
+		Frame();
+		Press(0, 0);
+		DragTo(2, 0.1f);
+		DragTo(3, 0.1f);
+		Assert.Equal(new Vector3(3, 0, 0), menu.transform.position);
+		Release();
+		Run(1.1f);
+		Assert.Equal(new Vector3(1, 0, 0), menu.transform.position);
+	}
+
+	[Fact]
+	public void TapEnlargesTheButtonAndHoldCarriesItsThingAndBringsItBack() {
+		SwipeMenu menu = Menu();
+		Frame();
+		Click(1, 0);
+		Transform pot = menu.transform.GetChild(1), pan = menu.transform.GetChild(0);
+		Assert.Equal(new Vector3(1.2f, 1.2f, 1), pot.localScale);
+		Assert.Same(pot, menu.ButtonEffect.transform.parent);
+		Assert.Equal("tap", AudioSource.playedAtPoint[0].name);
+		Press(-1, 0);
+		Run(0.4f);
+		Assert.Equal(new Vector3(1.2f, 1.2f, 1), pan.localScale);
+		Assert.Equal(Vector3.one, pot.localScale);
+		DragTo(-1, -3);
+		GameObject shadow = GameObject.Find("PanShadow");
+		Assert.Equal(new Vector3(-1, -3, 0), shadow.transform.position);
+		Release();
+		Run(0.2f);
+		Assert.True(shadow.transform.position.y > -2.1f);
+		Assert.False(shadow.collider2D.enabled);
+	}
+
+	class Swiper : SwipeScript {
+		public string heard = "";
+		public override void OnSwipeRight() { heard += "R"; NewPotision += Vector3.right; }
+		public override void OnSwipeLeft() { heard += "L"; }
+		public override void OnSwipeUp() { heard += "U"; }
+		public override void OnSwipeDown() { heard += "D"; }
+	}
+
+	void Swipe(float dx, float dy, float seconds) {
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(100, 100) } };
+		Frame();
+		Input.touches = new Touch[0];
+		Run(seconds);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(100 + dx, 100 + dy) } };
+		Frame();
+		Input.touches = new Touch[0];
+	}
+
+	[Fact]
+	public void QuickSwipesAreHeardInEachWayButNotSlowOrShortOnes() {
+		Swiper swiper = Make("Pages", 0, 0).AddComponent<Swiper>();
+		Frame();
+		Swipe(80, 10, 0.1f);
+		Swipe(-80, 10, 0.1f);
+		Swipe(10, 80, 0.1f);
+		Swipe(10, -80, 0.1f);
+		Swipe(80, 0, 0.6f);
+		Swipe(30, 0, 0.1f);
+		Assert.Equal("RLUD", swiper.heard);
+		Assert.True(swiper.transform.position.x > 0.9f);
+	}
+}
