@@ -192,4 +192,40 @@ public class RoundTests : Scene {
 		Click(0, 3);
 		Assert.False(hand.mHint.activeSelf);
 	}
+
+	[Fact]
+	public void WipingRoundOpensEachItemOnceItsWaterIsGone() {
+		Manager();
+		Collider2D rack = Box("Rack", 4, 0, 2).collider2D;
+		Play4Manager round = Make("Round", 0, 0).AddComponent<Play4Manager>();
+		for (int i = 0; i < 2; i++) {
+			GameObject cup = Make("Cup" + i, -6, 0);
+			DragItemToTarget body = Item("Body" + i, rack);
+			body.transform.parent = cup.transform;
+			body.delFromPlay4Manager = true;
+			Dirt("Water" + i, -6, 0, body.gameObject);
+			round.items.Add(cup);
+		}
+		round.spawnPos = Make("Spawn", 0, 0).transform;
+		round.effectWin = Make("Stars", 9, 9);
+		round.nextBtn = Make("Next", 6, -3);
+		round.nextBtn.SetActive(false);
+		round.HintSample = Make("Hand", 9, 9);
+		round.tuPos = Make("Cupboard", 0, 3).transform;
+		for (int i = 0; i < 2; i++) {
+			GameObject body = GameObject.Find("Body" + i);
+			Run(2.1f);
+			Assert.Equal(Vector3.zero, body.transform.position);
+			Assert.False(body.collider2D.enabled || round.HintSample.activeSelf);
+			Wash(0, 0);
+			Assert.True(body.collider2D.enabled && round.HintSample.activeSelf);
+			Run(0.5f);
+			Assert.InRange(round.HintSample.transform.position.y, 0.1f, 3f);
+			DropOn(3.5f, 0);
+			Assert.Same(rack.transform, body.transform.parent);
+		}
+		Assert.False(round.HintSample.activeSelf);
+		Assert.True(round.nextBtn.activeSelf);
+		Assert.Equal(3, System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Stars(Clone)").Length);
+	}
 }
