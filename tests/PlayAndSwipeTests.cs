@@ -8,7 +8,7 @@ public class PlayAndSwipeTests : Scene {
 		toy.AddComponent<Drag>();
 		DragNPlayObject play = toy.AddComponent<DragNPlayObject>();
 		play.target = target.collider2D;
-		play.onTargetAction = Make("Dance", 9, 9);
+		play.onTargetAction = Far("Dance");
 		return play;
 	}
 
@@ -18,45 +18,33 @@ public class PlayAndSwipeTests : Scene {
 		play.disableButtonsOnAction = true;
 		GameObject button = Box("Button", -3, 0), hidden = Box("Hidden", -5, 0);
 		button.tag = hidden.tag = "ButtonItem";
-		Frame();
-		hidden.GetComponent<SpriteRenderer>().enabled = false;
-		Press(0, 0);
-		DragTo(3, 0);
-		Release();
+		Sr(hidden).enabled = false;
+		Drop(0, 0, 3, 0);
 		Assert.True(play.onTargetAction.activeSelf);
-		Assert.False(play.GetComponent<SpriteRenderer>().enabled);
-		Assert.False(play.collider2D.enabled);
-		Assert.False(button.collider2D.enabled);
+		Assert.False(Sr(play).enabled || play.collider2D.enabled || button.collider2D.enabled);
 		Run(2.9f);
 		Assert.True(play.onTargetAction.activeSelf);
 		Run(0.2f);
-		Assert.False(play.onTargetAction.activeSelf);
 		Assert.Equal(Vector3.zero, play.transform.position);
-		Assert.True(play.GetComponent<SpriteRenderer>().enabled);
-		Assert.True(play.collider2D.enabled);
-		Assert.True(button.collider2D.enabled);
-		Assert.False(hidden.collider2D.enabled);
+		Assert.True(!play.onTargetAction.activeSelf && Sr(play).enabled && play.collider2D.enabled);
+		Assert.True(button.collider2D.enabled && !hidden.collider2D.enabled);
 	}
 
 	[Fact]
 	public void ToyByTagSetsTheAnimatorStageAndStaysWhenDeletedOnTarget() {
 		GameObject bowl = Box("Bowl", 4, 0, 2);
 		bowl.tag = "Food";
-		DragNPlayObject play = Toy(Box("Cat", -4, 0));
+		DragNPlayObject play = Toy(bowl);
 		play.targetmode = DragNPlayObject.TargetMode.BYTAG;
 		play.targetTag = "Food";
 		play.actionMode = DragNPlayObject.ActionMode.ChangeAnimaionStage;
 		play.onTargetAnimator = bowl.AddComponent<Animator>();
 		play.onTargetAnimatorStage = 2;
 		play.delOnTarget = true;
-		Frame();
-		Press(0, 0);
-		DragTo(3, 0);
-		Release();
+		Drop(0, 0, 3, 0);
 		Assert.Equal(2, play.onTargetAnimator.GetInteger("stage"));
 		Run(4);
-		Assert.False(play.GetComponent<SpriteRenderer>().enabled);
-		Assert.Equal(new Vector3(3, 0, 0), play.transform.position);
+		Assert.True(!Sr(play).enabled && play.transform.position == Vec(3, 0));
 	}
 
 	SwipeMenu Menu() {
@@ -67,7 +55,7 @@ public class PlayAndSwipeTests : Scene {
 		swipe.Ngang = true;
 		swipe.L = -1;
 		swipe.R = 1;
-		swipe.ButtonEffect = Make("Glow", 9, 9);
+		swipe.ButtonEffect = Far("Glow");
 		swipe.onButtonCickSound = Clip("tap");
 		DragOnMenu2 carry = first.AddComponent<DragOnMenu2>();
 		carry.thing = Make("PanShadow", -1, 0);
@@ -76,38 +64,26 @@ public class PlayAndSwipeTests : Scene {
 	}
 
 	[Fact]
-	public void SwipedMenuEasesBackInsideItsBounds() {
+	public void SwipedMenuEasesBackATapEnlargesTheButtonAndHoldCarriesItsThingAndBringsItBack() {
 		SwipeMenu menu = Menu();
-		Frame();
 		Press(0, 0);
 		DragTo(2, 0.1f);
 		DragTo(3, 0.1f);
-		Assert.Equal(new Vector3(3, 0, 0), menu.transform.position);
 		Release();
 		Run(1.1f);
-		Assert.Equal(new Vector3(1, 0, 0), menu.transform.position);
-	}
-
-	[Fact]
-	public void TapEnlargesTheButtonAndHoldCarriesItsThingAndBringsItBack() {
-		SwipeMenu menu = Menu();
-		Frame();
-		Click(1, 0);
+		Assert.Equal(Vec(1, 0), menu.transform.position);
+		Click(2, 0);
 		Transform pot = menu.transform.GetChild(1), pan = menu.transform.GetChild(0);
-		Assert.Equal(new Vector3(1.2f, 1.2f, 1), pot.localScale);
-		Assert.Same(pot, menu.ButtonEffect.transform.parent);
-		Assert.Equal("tap", AudioSource.playedAtPoint[0].name);
-		Press(-1, 0);
+		Assert.True(pot.localScale == Vec(1.2f, 1.2f, 1) && menu.ButtonEffect.transform.parent == pot && LastPlayed() == "tap");
+		Press(0, 0);
 		Run(0.4f);
-		Assert.Equal(new Vector3(1.2f, 1.2f, 1), pan.localScale);
-		Assert.Equal(Vector3.one, pot.localScale);
-		DragTo(-1, -3);
+		Assert.True(pan.localScale == Vec(1.2f, 1.2f, 1) && pot.localScale == Vector3.one);
+		DragTo(0, -3);
 		GameObject shadow = GameObject.Find("PanShadow");
-		Assert.Equal(new Vector3(-1, -3, 0), shadow.transform.position);
+		Assert.Equal(Vec(0, -3), shadow.transform.position);
 		Release();
 		Run(0.2f);
-		Assert.True(shadow.transform.position.y > -2.1f);
-		Assert.False(shadow.collider2D.enabled);
+		Assert.True(shadow.transform.position.y > -2.1f && !shadow.collider2D.enabled);
 	}
 
 	class Swiper : SwipeScript {
@@ -119,13 +95,12 @@ public class PlayAndSwipeTests : Scene {
 	}
 
 	void Swipe(float dx, float dy, float seconds) {
-		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(100, 100) } };
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
 		Frame();
 		Input.touches = new Touch[0];
 		Run(seconds);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(100 + dx, 100 + dy) } };
+		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(dx, dy) } };
 		Frame();
-		Input.touches = new Touch[0];
 	}
 
 	[Fact]

@@ -1,12 +1,10 @@
-// The tests' one scene helper: builds objects with the real scripts, runs frames, moves the pointer.
+// The tests' scene helper: builds objects with the real scripts, runs frames, moves the pointer.
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public abstract class Scene {
-	protected const float Dt = 0.02f;
-
 	protected Scene() {
 		Engine.Reset();
 		MyAdsManager.Reset();
@@ -23,12 +21,45 @@ public abstract class Scene {
 		return g;
 	}
 
+	// An object out of the way: a prefab, or a thing a script shows or hides.
+	protected static GameObject Far(string name, bool active = true) {
+		GameObject g = Make(name, 9, 9);
+		g.SetActive(active);
+		return g;
+	}
+
+	protected static Vector3 Vec(float x, float y, float z = 0) { return new Vector3(x, y, z); }
+
+	protected static SpriteRenderer Sr(GameObject g) { return g.GetComponent<SpriteRenderer>(); }
+	protected static SpriteRenderer Sr(Component c) { return Sr(c.gameObject); }
+
+	protected static string LastPlayed() { return AudioSource.playedAtPoint[AudioSource.playedAtPoint.Count - 1].name; }
+
+	protected static int Clones(string name) {
+		return System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == name + "(Clone)").Length;
+	}
+
 	// An object with a sprite and a box collider of the given size.
 	protected static GameObject Box(string name, float x, float y, float size = 1, GameObject parent = null) {
 		GameObject g = Make(name, x, y, parent);
 		g.AddComponent<SpriteRenderer>().sprite = Blank();
 		g.AddComponent<BoxCollider2D>().size = new Vector2(size, size);
 		return g;
+	}
+
+	protected static DragItemToTarget Dropper(string name, float x, float y, Collider2D target) {
+		GameObject g = Box(name, x, y);
+		g.AddComponent<Drag>();
+		DragItemToTarget drop = g.AddComponent<DragItemToTarget>();
+		drop.target = target;
+		return drop;
+	}
+
+	protected static ShowHint Hinted(Component item) {
+		ShowHint hint = item.gameObject.AddComponent<ShowHint>();
+		hint.getFromDrag = true;
+		hint.HintSample = Far("Arrow");
+		return hint;
 	}
 
 	protected static Sprite Blank(int w = 4, int h = 4) {
@@ -39,7 +70,6 @@ public abstract class Scene {
 		return new AudioClip { name = name, length = length };
 	}
 
-	// A GameManager with its music source, two good clips and one bad one.
 	protected static GameManager Manager() {
 		GameObject g = Make("GameManager", 0, 0);
 		g.AddComponent<AudioSource>();
@@ -49,10 +79,10 @@ public abstract class Scene {
 		return gm;
 	}
 
-	protected static void Frame() { Engine.Step(Dt); }
+	protected static void Frame() { Engine.Step(0.02f); }
 
 	protected static void Run(float seconds) {
-		for (float t = 0; t < seconds - Dt / 2; t += Dt) Frame();
+		for (int i = 0; i < seconds * 50 - 0.5f; i++) Frame();
 	}
 
 	protected static void Point(float x, float y) { Input.mousePosition = new Vector3(x * 100, y * 100, 0); }
@@ -62,6 +92,8 @@ public abstract class Scene {
 	protected static void DragTo(float x, float y) { Point(x, y); Frame(); }
 
 	protected static void Release() { Input.leftButton = false; Frame(); }
+
+	protected static void Drop(float x, float y, float toX, float toY) { Press(x, y); DragTo(toX, toY); Release(); }
 
 	protected static void Click(float x, float y) { Press(x, y); Release(); }
 

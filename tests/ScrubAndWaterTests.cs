@@ -18,11 +18,11 @@ public class ScrubAndWaterTests : Scene {
 		clear.checker = checker;
 		clear.canClear = true;
 		clear.R = 25;
-		clear.winEffect = Make("Stars", 9, 9);
+		clear.winEffect = Far("Stars");
 		return clear;
 	}
 
-	static float Alpha(ClearDust d, int x, int y) { return d.GetComponent<SpriteRenderer>().sprite.texture.GetPixel(x, y).a; }
+	static float Alpha(ClearDust d, int x, int y) { return Sr(d).sprite.texture.GetPixel(x, y).a; }
 
 	[Fact]
 	public void DustClearsAlongThePointerOnlyWhileTheCheckerIsActive() {
@@ -37,33 +37,25 @@ public class ScrubAndWaterTests : Scene {
 		Frame();
 		Point(0, 0.05f);
 		Frame();
-		Assert.True(Alpha(dust, 5, 20) < 0.02f);
-		Assert.Equal(1f, Alpha(dust, 95, 20));
-		Assert.False(dust.checkDone());
+		Assert.True(Alpha(dust, 5, 20) < 0.02f && Alpha(dust, 95, 20) == 1 && !dust.checkDone());
 		Point(0.45f, 0.05f);
 		Frame();
-		Assert.True(dust.checkDone());
-		Assert.NotNull(GameObject.Find("Stars(Clone)"));
-		Assert.False(dust.transform.parent.collider2D.enabled);
-		Run(1.5f);
-		Assert.True(sponge.transform.position.x < -1);
-		Run(0.6f);
-		Assert.False(sponge.activeSelf);
-		Assert.False(dust.gameObject.activeSelf);
+		Assert.True(dust.checkDone() && Clones("Stars") == 1 && !dust.transform.parent.collider2D.enabled);
+		Run(2.1f);
+		Assert.False(sponge.activeSelf || dust.gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void PaintFillsTheCoverAlongThePenAndShowsTheNextThing() {
 		GameObject brush = Make("Brush", -0.45f, 0.05f), checker = Make("Checker", 0, 0);
 		GameObject next = Box("Cup", 5, 5);
-		Drag drag = next.AddComponent<Drag>();
+		next.AddComponent<Drag>();
 		checkClearnDoneNNext show = checker.AddComponent<checkClearnDoneNNext>();
 		show.myO = next;
 		show.newPos = Make("Shelf", 2, 2).transform;
 		next.SetActive(false);
-		GameObject wall = Make("Wall", 0, 0);
-		wall.AddComponent<SpriteRenderer>();
-		ClearDust paint = wall.AddComponent<ClearDust>();
+		Make("Wall", 0, 0).AddComponent<SpriteRenderer>();
+		ClearDust paint = GameObject.Find("Wall").AddComponent<ClearDust>();
 		paint.checker = checker;
 		paint.canFill = true;
 		paint.pen = brush;
@@ -73,19 +65,14 @@ public class ScrubAndWaterTests : Scene {
 		Assert.True(Alpha(paint, 50, 20) < 0.01f);
 		for (float x = -0.45f; x <= 0.46f; x += 0.15f) {
 			Assert.False(paint.checkDone());
-			brush.transform.position = new Vector3(x, 0.05f, 0);
+			brush.transform.position = Vec(x, 0.05f);
 			Frame();
 		}
-		Assert.True(paint.checkDone());
-		Assert.Equal(1f, Alpha(paint, 50, 20));
-		Assert.True(next.activeSelf);
+		Assert.True(paint.checkDone() && Alpha(paint, 50, 20) == 1 && next.activeSelf);
 		Run(1.1f);
-		Assert.Equal(new Vector3(2, 2, 0), next.transform.position);
-		Press(2, 2);
-		DragTo(0, 0);
-		Release();
+		Drop(2, 2, 0, 0);
 		Run(1);
-		Assert.Equal(new Vector3(2, 2, 0), next.transform.position);
+		Assert.Equal(Vec(2, 2), next.transform.position);
 	}
 
 	[Fact]
@@ -94,17 +81,13 @@ public class ScrubAndWaterTests : Scene {
 		sponge.AddComponent<ClearnDustAddIn>().numOfDust = 2;
 		checkClearnDoneNNext show = sponge.AddComponent<checkClearnDoneNNext>();
 		show.numOfDust = 2;
-		show.myO = Make("Cup", 5, 5);
+		show.myO = Far("Cup", false);
 		show.newPos = show.myO.transform;
-		show.myO.SetActive(false);
 		ClearDust first = Dust(sponge), second = Dust(sponge, 3);
 		Wipe(0);
-		Assert.True(Alpha(first, 90, 20) < 0.02f);
-		Assert.False(first.checkDone());
-		Assert.False(show.myO.activeSelf);
+		Assert.True(Alpha(first, 90, 20) < 0.02f && !first.checkDone() && !show.myO.activeSelf);
 		Wipe(3);
-		Assert.True(second.checkDone());
-		Assert.True(show.myO.activeSelf);
+		Assert.True(second.checkDone() && show.myO.activeSelf);
 	}
 
 	static void Wipe(float x) {
@@ -117,7 +100,7 @@ public class ScrubAndWaterTests : Scene {
 	// Moves the object to and fro by more than 0.1 each frame.
 	static void Scrub(GameObject cloth, float x, int frames) {
 		for (int i = 0; i < frames; i++) {
-			cloth.transform.position = new Vector3(x + (i % 2) * 0.2f, 0, 0);
+			cloth.transform.position = Vec(x + (i % 2) * 0.2f, 0, 0);
 			Frame();
 		}
 	}
@@ -126,22 +109,20 @@ public class ScrubAndWaterTests : Scene {
 	public void DirtFadesWhileMovingWaterTouchesItAndGoesUnderAThird() {
 		GameObject dirt = Box("Dirt", 0, 0);
 		dirt.AddComponent<AudioSource>();
-		dirt.AddComponent<DestroyWhenTouchTag>().wineffect = Make("Stars", 9, 9);
+		dirt.AddComponent<DestroyWhenTouchTag>().wineffect = Far("Stars");
 		GameObject water = Box("Water", 0, 0, 0.5f);
 		water.tag = "WaterKill";
 		Run(0.5f);
-		Assert.Equal(1f, dirt.GetComponent<SpriteRenderer>().color.a);
+		Assert.Equal(1f, Sr(dirt).color.a);
 		Scrub(water, 0, 30);
-		Assert.True(dirt.audio.isPlaying);
-		Assert.True(dirt.GetComponent<SpriteRenderer>().color.a < 0.8f);
-		water.transform.position = new Vector3(5, 5, 0);
+		Assert.True(dirt.audio.isPlaying && Sr(dirt).color.a < 0.8f);
+		water.transform.position = Vec(5, 5);
 		Frame();
 		Assert.False(dirt.audio.isPlaying);
 		Scrub(water, 0, 35);
 		Assert.NotNull(GameObject.Find("Dirt"));
 		Scrub(water, 0, 10);
-		Assert.Null(GameObject.Find("Dirt"));
-		Assert.NotNull(GameObject.Find("Stars(Clone)"));
+		Assert.True(GameObject.Find("Dirt") == null && Clones("Stars") == 1);
 	}
 
 	[Fact]
@@ -149,26 +130,21 @@ public class ScrubAndWaterTests : Scene {
 		GameObject valve = Box("Valve", 0, 0);
 		valve.AddComponent<AudioSource>();
 		VanNuoc van = valve.AddComponent<VanNuoc>();
-		van.water = Make("StaticWater", 9, 9);
-		van.nextItem = Make("Cup", 8, 8);
-		GameObject flow = Make("Flow", 3, 0);
-		flow.AddComponent<SpriteRenderer>();
-		Make("Drops", 3, -1, flow).AddComponent<SpriteRenderer>();
+		van.water = Far("StaticWater");
+		van.nextItem = Far("Cup");
+		GameObject flow = Box("Flow", 3, 9);
+		Box("Drops", 3, 9, 1, flow);
 		flow.AddComponent<WaterKillThrough>().waterStatic = van.water;
 		Frame();
-		Assert.True(valve.audio.isPlaying);
-		Assert.False(van.nextItem.activeSelf);
+		Assert.True(valve.audio.isPlaying && !van.nextItem.activeSelf);
 		Click(0, 0);
-		Assert.False(van.water.activeSelf);
-		Assert.True(van.nextItem.activeSelf);
-		Assert.False(valve.audio.isPlaying);
+		Assert.True(!van.water.activeSelf && van.nextItem.activeSelf && !valve.audio.isPlaying);
 		Run(1.1f);
-		Assert.Equal(new Vector3(0, 0, 60), valve.transform.eulerAngles);
+		Assert.Equal(Vec(0, 0, 60), valve.transform.eulerAngles);
 		van.water.SetActive(true);
 		Click(0, 0);
 		Assert.True(van.water.activeSelf);
 		Run(1.1f);
-		Assert.Equal(0f, flow.GetComponent<SpriteRenderer>().color.a);
-		Assert.Equal(0f, flow.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a);
+		Assert.True(Sr(flow).color.a == 0 && Sr(flow.transform.GetChild(0)).color.a == 0);
 	}
 }

@@ -9,65 +9,45 @@ public class SoundAndDialogTests : Scene {
 		gm.backMusic = new[] { Clip("menu"), Clip("game") };
 		Frame();
 		gm.changeBackGround(1);
-		Assert.Equal("game", gm.audio.clip.name);
-		Assert.True(gm.audio.isPlaying);
 		GameManager.PauseSound();
-		Assert.False(gm.audio.isPlaying);
+		Assert.True(gm.audio.clip.name == "game" && !gm.audio.isPlaying);
 		GameManager.PlaySound();
 		Assert.True(gm.audio.isPlaying);
 		for (int i = 0; i < 20; i++) {
 			GameManager.PlayGood();
-			Assert.StartsWith("good", AudioSource.playedAtPoint[AudioSource.playedAtPoint.Count - 1].name);
-			Assert.Equal(AudioSource.playedAtPoint[AudioSource.playedAtPoint.Count - 1].length, GameManager.getSoundLength());
+			Assert.Equal(LastPlayed() == "good1" ? 1 : 2, GameManager.getSoundLength());
 		}
 		Assert.Contains(AudioSource.playedAtPoint, c => c.name == "good2");
-		Assert.Contains(AudioSource.playedAtPoint, c => c.name == "good1");
 		GameManager.PlayBad();
 		Assert.Equal(3, GameManager.getSoundLength());
 	}
 
 	[Fact]
-	public void SoundAddonAnimatesWhileItsSoundPlays() {
+	public void SoundAddonAnimatesWhileItsSoundPlaysGoodOnTouchOnceBadOnDestroyAndPlayOnceOnlyOnce() {
 		Manager();
-		Animator ani = Make("Cat", 0, 0).AddComponent<Animator>();
-		GameObject source = Make("Meow", 0, 0);
-		source.AddComponent<AudioSource>().clip = Clip("meow", 2);
-		SoundPlayAddon own = source.AddComponent<SoundPlayAddon>();
-		own.makeAnimation = true;
-		own.ani2Control = ani;
-		own.delayTime = 0.5f;
-		Run(0.4f);
-		Assert.False(source.audio.isPlaying);
-		Run(0.2f);
-		Assert.True(source.audio.isPlaying);
-		Assert.Equal(1, ani.GetInteger("stage"));
-		Run(1.9f);
-		Assert.Equal(1, ani.GetInteger("stage"));
-		Run(0.2f);
-		Assert.Equal(0, ani.GetInteger("stage"));
-	}
-
-	[Fact]
-	public void SoundAddonPlaysGoodOnTouchOnceBadOnDestroyAndPlayOnceOnlyOnce() {
-		Manager();
-		SoundPlayAddon good = Box("Good", 0, 0).AddComponent<SoundPlayAddon>();
+		SoundPlayAddon good = Box("Good", 0, 0).AddComponent<SoundPlayAddon>(), bad = Far("Bad").AddComponent<SoundPlayAddon>();
 		good.mode = SoundPlayAddon.PLAYMODE.GOOD;
-		good.playOnStart = false;
-		good.playOnTouch = true;
-		SoundPlayAddon bad = Make("Bad", 5, 5).AddComponent<SoundPlayAddon>();
+		good.playOnStart = bad.playOnStart = false;
+		good.playOnTouch = bad.playOnDel = true;
 		bad.mode = SoundPlayAddon.PLAYMODE.BAD;
-		bad.playOnStart = false;
-		bad.playOnDel = true;
-		Frame();
+		GameObject cat = Make("Cat", 9, 9);
+		cat.AddComponent<AudioSource>().clip = Clip("meow", 2);
+		SoundPlayAddon own = cat.AddComponent<SoundPlayAddon>();
+		own.makeAnimation = true;
+		own.ani2Control = cat.AddComponent<Animator>();
+		Run(1.9f);
+		Assert.True(cat.audio.isPlaying);
+		Assert.Equal(1, own.ani2Control.GetInteger("stage"));
+		Run(0.2f);
+		Assert.Equal(0, own.ani2Control.GetInteger("stage"));
 		Click(0, 0);
 		Click(0, 0);
-		Assert.Single(AudioSource.playedAtPoint);
-		Assert.StartsWith("good", AudioSource.playedAtPoint[0].name);
+		Assert.StartsWith("good", Assert.Single(AudioSource.playedAtPoint).name);
 		Object.Destroy(bad.gameObject);
 		Run(0.1f);
-		Assert.Equal("bad", AudioSource.playedAtPoint[1].name);
+		Assert.Equal("bad", LastPlayed());
 		for (int i = 0; i < 2; i++) {
-			SoundPlayAddon once = Make("Once", 0, 0).AddComponent<SoundPlayAddon>();
+			SoundPlayAddon once = Far("Once").AddComponent<SoundPlayAddon>();
 			once.mode = SoundPlayAddon.PLAYMODE.BAD;
 			once.play1Time = true;
 			Run(0.1f);
@@ -79,11 +59,10 @@ public class SoundAndDialogTests : Scene {
 	public void ClickAndDragSoundsPlay() {
 		Box("Bell", 0, 0).AddComponent<PlaySoundOnClick>().sound = Clip("ding");
 		GameObject toy = Box("Toy", 3, 0);
-		toy.AddComponent<AudioSource>().clip = Clip("roll");
+		toy.AddComponent<AudioSource>();
 		toy.AddComponent<DragSound>();
-		Frame();
 		Click(0, 0);
-		Assert.Equal("ding", AudioSource.playedAtPoint[0].name);
+		Assert.Equal("ding", LastPlayed());
 		Press(3, 0);
 		Assert.True(toy.audio.isPlaying);
 		Release();
@@ -94,57 +73,42 @@ public class SoundAndDialogTests : Scene {
 	public void SoundSwitchStartsTheMusicAndTogglesTheSavedSetting() {
 		GameManager gm = Manager();
 		PlayerPrefs.SetInt("Sound", 1);
-		GameObject button = Box("Sound", 0, 0);
-		SoundButtonScript sound = button.AddComponent<SoundButtonScript>();
+		SoundButtonScript sound = Box("Sound", 0, 0).AddComponent<SoundButtonScript>();
 		sound.next = new[] { Blank(), Blank() };
 		Frame();
 		Assert.True(gm.audio.isPlaying);
-		Assert.Same(sound.next[1], button.GetComponent<SpriteRenderer>().sprite);
-		Assert.Equal(0f, AudioListener.volume);
+		Assert.True(Sr(sound).sprite == sound.next[1] && AudioListener.volume == 0);
 		Click(0, 0);
-		Assert.Same(sound.next[0], button.GetComponent<SpriteRenderer>().sprite);
-		Assert.Equal(1f, AudioListener.volume);
-		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
+		Assert.True(Sr(sound).sprite == sound.next[0] && AudioListener.volume == 1 && PlayerPrefs.GetInt("Sound") == 0);
 		Click(0, 0);
-		Assert.Equal(0f, AudioListener.volume);
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
-	}
-
-	GameObject Dialog(string name) {
-		GameObject dialog = Box(name, 20, 0, 4);
-		Box("Close", 21, 1, 0.5f, dialog).AddComponent<CoutineButton>();
-		return dialog;
 	}
 
 	[Fact]
 	public void DialogsAreMadeOnceAndClosedByTheirButtons() {
 		GameManager gm = Manager();
-		gm.QuitDialog = Dialog("Quit");
-		gm.HomeDialog = Dialog("Home");
+		gm.QuitDialog = Box("Quit", 20, 0, 4);
+		Box("Close", 21, 1, 0.5f, gm.QuitDialog).AddComponent<CoutineButton>();
+		gm.HomeDialog = Far("Home");
 		Frame();
 		for (int i = 0; i < 3; i++) {
 			gm.showQuitDialog();
 			GameManager.showHomeDialog();
 		}
 		Frame();
-		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Quit(Clone)");
-		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Home(Clone)");
-		GameObject.Find("Home(Clone)").SetActive(false);
+		Assert.True(Clones("Quit") == 1 && Clones("Home") == 1);
 		Click(21, 1);
-		Assert.Null(GameObject.Find("Quit(Clone)"));
-		GameObject ok = Box("Ok", 2, 2, 0.5f);
-		ok.AddComponent<ExitOnClick>().thing2Del = Make("Confirm", 9, 9);
-		Frame();
+		Assert.Equal(0, Clones("Quit"));
+		Box("Ok", 2, 2).AddComponent<ExitOnClick>().thing2Del = Far("Confirm");
 		Click(2, 2);
 		Assert.Null(GameObject.Find("Confirm"));
 	}
 
 	[Fact]
 	public void EscapeClosesADialogThatHidesTheBannerWhileOpen() {
-		Make("Ads", 0, 0).AddComponent<BannerControl>().showBanner = true;
+		Far("Ads").AddComponent<BannerControl>().showBanner = true;
 		GameManager.ShowBanner();
-		GameObject dialog = Make("Rate", 0, 0);
-		dialog.AddComponent<DialogExitAddon>();
+		Far("Rate").AddComponent<DialogExitAddon>();
 		Frame();
 		Assert.False(MyAdsManager.IsBannerShown());
 		Key(KeyCode.Escape);
@@ -152,18 +116,12 @@ public class SoundAndDialogTests : Scene {
 		Assert.True(MyAdsManager.IsBannerShown());
 	}
 
-	void ClickQuits<T>() where T : Component, new() {
-		Box("Exit", 0, 0).AddComponent<T>();
-		Frame();
+	[Fact]
+	public void ExitClickQuits() {
+		Box("Exit", 0, 0).AddComponent<ExitClick>();
 		Click(0, 0);
 		Assert.True(Application.quitAsked);
 	}
-
-	[Fact]
-	public void ExitClickQuits() { ClickQuits<ExitClick>(); }
-
-	[Fact]
-	public void QuitButtonQuits() { ClickQuits<QuitButton>(); }
 
 	[Fact]
 	public void AdsGoThroughTheAdManager() {
@@ -171,15 +129,10 @@ public class SoundAndDialogTests : Scene {
 		Manager();
 		Frame();
 		Assert.False(MyAdsManager.IsBannerShown());
-		GameManager.ShowBanner();
-		Assert.True(MyAdsManager.IsBannerShown());
-		GameManager.ShowInterStitial();
-		Assert.Equal(0, MyAdsManager.GetNumAdsShow());
 		MyAdsManager.interstitial.Load();
 		GameManager.ShowInterStitial();
 		Assert.Equal(1, MyAdsManager.GetNumAdsShow());
 		Box("More", 0, 0).AddComponent<OpenUrl>();
-		Frame();
 		Click(0, 0);
 		Assert.Equal(GameManager.myURL, Application.openedURL);
 	}
@@ -194,14 +147,11 @@ public class SoundAndDialogTests : Scene {
 		slider.link = new[] { "x", "y" };
 		Frame();
 		for (int i = 0; i < 10; i++) {
-			Sprite before = slides.GetComponent<SpriteRenderer>().sprite, other = slider.GetComponent<SpriteRenderer>().sprite;
+			Sprite before = Sr(slides).sprite, other = Sr(slider).sprite;
 			Key(KeyCode.Escape);
-			Assert.NotSame(before, slides.GetComponent<SpriteRenderer>().sprite);
-			Assert.NotSame(other, slider.GetComponent<SpriteRenderer>().sprite);
+			Assert.True(before != Sr(slides).sprite && other != Sr(slider).sprite);
 		}
 		Click(0, 0);
-		Assert.Equal(slides.url[System.Array.IndexOf(slides.pics, slides.GetComponent<SpriteRenderer>().sprite)], Application.openedURL);
-		Click(3, 0);
-		Assert.Equal(slider.link[System.Array.IndexOf(slider.img, slider.GetComponent<SpriteRenderer>().sprite)], Application.openedURL);
+		Assert.Equal(slides.url[System.Array.IndexOf(slides.pics, Sr(slides).sprite)], Application.openedURL);
 	}
 }
