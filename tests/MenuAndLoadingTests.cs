@@ -107,6 +107,7 @@ public class MenuAndLoadingTests : Scene {
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Run(0.2f);
 		Assert.Equal("Kitchen", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("LoadAdsApp"));
 	}
 
 	[Theory]

@@ -27,10 +27,7 @@ public class RoundTests : Scene {
 	static void Wash(float x, float y) {
 		GameObject water = Box("Tap", x, y, 0.6f);
 		water.tag = "WaterKill";
-		for (int i = 0; i < 4; i++) {
-			water.transform.position = Vec(x + (i % 2) * 0.2f, y, 0);
-			Frame();
-		}
+		Scrub(water, x, y, 4);
 		Object.Destroy(water);
 		Frame();
 	}
@@ -94,7 +91,7 @@ public class RoundTests : Scene {
 		scrub.checker = Far("SoapNeeded", false);
 		scrub.checker2 = Far("Soap");
 		scrub.checker2.AddComponent<SpriteRenderer>().enabled = false;
-		for (int i = 0; i < 10; i++) { sponge.transform.position = Vec((1 - i % 2) * 0.2f, 0, 0); Frame(); }
+		Scrub(sponge, 0, 0, 10);
 		int bubbles = dust.transform.childCount;
 		Run(0.2f);
 		Assert.InRange(dust.transform.childCount, 1, bubbles);
@@ -102,7 +99,7 @@ public class RoundTests : Scene {
 		Point(0.3f, 0);
 		Run(0.1f);
 		Assert.True(pan.collider2D.enabled && steps.hintNuoc.activeSelf);
-		for (int i = 0; i < 5; i++) { sponge.transform.position = Vec(i % 2 * 0.2f, 0); Frame(); }
+		Scrub(sponge, 0, 0, 5);
 		Assert.Equal(bubbles, dust.transform.childCount);
 		Object.Destroy(sponge);
 		Wash(0, 0);

@@ -95,6 +95,14 @@ public abstract class Scene {
 
 	protected static void Drop(float x, float y, float toX, float toY) { Press(x, y); DragTo(toX, toY); Release(); }
 
+	// Moves the object to and fro by 0.2 each frame.
+	protected static void Scrub(GameObject g, float x, float y, int frames) {
+		for (int i = 0; i < frames; i++) {
+			g.transform.position = Vec(x + i % 2 * 0.2f, y);
+			Frame();
+		}
+	}
+
 	protected static void Click(float x, float y) { Press(x, y); Release(); }
 
 	protected static void Key(KeyCode key) { Input.PressKey(key); Frame(); }

@@ -97,14 +97,6 @@ public class ScrubAndWaterTests : Scene {
 		Frame();
 	}
 
-	// Moves the object to and fro by more than 0.1 each frame.
-	static void Scrub(GameObject cloth, float x, int frames) {
-		for (int i = 0; i < frames; i++) {
-			cloth.transform.position = Vec(x + (i % 2) * 0.2f, 0, 0);
-			Frame();
-		}
-	}
-
 	[Fact]
 	public void DirtFadesWhileMovingWaterTouchesItAndGoesUnderAThird() {
 		GameObject dirt = Box("Dirt", 0, 0);
@@ -114,14 +106,14 @@ public class ScrubAndWaterTests : Scene {
 		water.tag = "WaterKill";
 		Run(0.5f);
 		Assert.Equal(1f, Sr(dirt).color.a);
-		Scrub(water, 0, 30);
+		Scrub(water, 0, 0, 30);
 		Assert.True(dirt.audio.isPlaying && Sr(dirt).color.a < 0.8f);
 		water.transform.position = Vec(5, 5);
 		Frame();
 		Assert.False(dirt.audio.isPlaying);
-		Scrub(water, 0, 35);
+		Scrub(water, 0, 0, 35);
 		Assert.NotNull(GameObject.Find("Dirt"));
-		Scrub(water, 0, 10);
+		Scrub(water, 0, 0, 10);
 		Assert.True(GameObject.Find("Dirt") == null && Clones("Stars") == 1);
 	}
 

@@ -116,9 +116,12 @@ public class SoundAndDialogTests : Scene {
 		Assert.True(MyAdsManager.IsBannerShown());
 	}
 
-	[Fact]
-	public void ExitClickQuits() {
-		Box("Exit", 0, 0).AddComponent<ExitClick>();
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void ExitClickAndQuitButtonQuit(bool exitClick) {
+		GameObject button = Box("Exit", 0, 0);
+		if (exitClick) button.AddComponent<ExitClick>(); else button.AddComponent<QuitButton>();
 		Click(0, 0);
 		Assert.True(Application.quitAsked);
 	}
