@@ -58,11 +58,10 @@ namespace UnityEngine
 	{
 		public Texture2D texture { get; private set; }
 		public Rect textureRect { get; private set; }
-		public Vector2 pivot { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, textureRect = rect, pivot = pivot };
+			return new Sprite { texture = texture, textureRect = rect };
 		}
 	}
 

@@ -13,7 +13,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static bool held, wasHeld;
+		static bool held, heldThisFrame, heldLastFrame;
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 
 		// Host side: the pointer, the left button held, a key pressed for the next frame, the touches.
@@ -23,16 +23,15 @@ namespace UnityEngine
 		public static Touch[] touches { get; set; } = new Touch[0];
 
 		public static int touchCount { get { return touches.Length; } }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && held && !wasHeld; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
+		public static bool GetMouseButton(int button) { return button == 0 && heldThisFrame; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && heldThisFrame && !heldLastFrame; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && !heldThisFrame && heldLastFrame; }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
-		static bool heldLastFrame;
 		internal static void NextFrame()
 		{
-			wasHeld = heldLastFrame;
-			heldLastFrame = held;
+			heldLastFrame = heldThisFrame;
+			heldThisFrame = held;
 			down.Clear();
 			down.UnionWith(pressed);
 			pressed.Clear();
@@ -40,7 +39,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			held = wasHeld = heldLastFrame = false;
+			held = heldThisFrame = heldLastFrame = false;
 			pressed.Clear(); down.Clear();
 			mousePosition = Vector3.zero;
 			touches = new Touch[0];

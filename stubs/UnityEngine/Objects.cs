@@ -33,12 +33,6 @@ namespace UnityEngine
 			return clone;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			Transform t = ((GameObject)original).transform;
-			return Instantiate(original, t.position, t.rotation);
-		}
-
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) Engine.ScheduleDestroy(obj, t); }
 
