@@ -9,10 +9,10 @@ public class DragTests : Scene {
 		item.AddComponent<Drag>();
 		Press(1, 1);
 		DragTo(4, -1);
-		Assert.Equal(Vec(4, -1), item.transform.position);
+		Assert.Equal(Vec(4, -1), Pos(item));
 		Release();
 		Run(1);
-		Assert.Equal(Vec(1, 1), item.transform.position);
+		Assert.Equal(Vec(1, 1), Pos(item));
 	}
 
 	[Fact]
@@ -38,9 +38,9 @@ public class DragTests : Scene {
 		Assert.False(item.collider2D.enabled);
 		DragTo(-2, 1);
 		Release();
-		Assert.Equal(Vec(-2, 1), item.transform.position);
+		Assert.Equal(Vec(-2, 1), Pos(item));
 		Run(0.3f);
-		Assert.Equal(Vec(1, 1), item.transform.position);
+		Assert.Equal(Vec(1, 1), Pos(item));
 		Assert.True(item.collider2D.enabled);
 	}
 
@@ -72,18 +72,18 @@ public class DragTests : Scene {
 		Assert.True(Clones("Arrow") == 0 && item.transform.parent == item.target.transform);
 		Release();
 		Run(0.9f);
-		Assert.True(item.transform.position.y > 1.7f && item.transform.eulerAngles.z > 0 && Sr(item).sprite != item.newSprite);
+		Assert.True(Pos(item).y > 1.7f && item.transform.eulerAngles.z > 0 && Sr(item).sprite != item.newSprite);
 		Run(0.6f);
 		Assert.True(LastPlayed() == "splash" && Clones("Stars") == 1);
 		Run(0.6f);
-		Assert.Equal(Vec(4.5f, 0), item.transform.position);
+		Assert.Equal(Vec(4.5f, 0), Pos(item));
 		Assert.Same(item.newSprite, Sr(item).sprite);
 		Assert.Equal(Vec(0, 0, 30), item.transform.eulerAngles);
 		Assert.True(item.transform.parent.name == "Shelf" && item.thing2Active.activeSelf && item.checkDone());
 	}
 
 	[Fact]
-	public void StraightToANewPlaceWithSpriteOnEnterThenRenderersOnAndGone() {
+	public void OnlyItsOwnTargetWhenEnabledThenStraightToANewPlaceWithSpriteOnEnterThenRenderersOnAndGone() {
 		DragItemToTarget item = Item();
 		item.useMoveEffect = item.useScaleEffect = false;
 		item.useEndMovoNewPos = item.scaleOnTarget = item.ActiveOtherSpriteRenderOnTarget = item.DestroyOnDone = true;
@@ -92,12 +92,20 @@ public class DragTests : Scene {
 		item.onTargetScale = Vec(2, 2, 1);
 		SpriteRenderer foam = Box("Foam", 9, 9, 1, item.thing2Active).GetComponent<SpriteRenderer>();
 		foam.enabled = Sr(item.thing2Active).enabled = false;
+		Box("Other", 0, 3, 2);
+		item.enabled = false;
+		Drop(0, 0, 3.5f, 0);
+		Run(1);
+		item.enabled = true;
+		Drop(0, 0, 0, 3);
+		Run(1);
+		Assert.Equal(Vector3.zero, Pos(item));
 		Press(0, 0);
 		DragTo(3.5f, 0);
 		Assert.Same(item.newSprite, Sr(item).sprite);
 		Release();
 		Run(0.9f);
-		Assert.True(item.transform.position.x > 4.5f && item.transform.position.y > 0.7f);
+		Assert.True(Pos(item).x > 4.5f && Pos(item).y > 0.7f);
 		Assert.Equal(Vector3.one, item.transform.localScale);
 		Run(0.2f);
 		Assert.Equal(Vec(2, 2, 1), item.transform.localScale);

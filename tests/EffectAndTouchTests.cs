@@ -32,10 +32,10 @@ public class EffectAndTouchTests : Scene {
 		Assert.True(GameObject.Find("Hide") == null && Sr(paint).sprite == paint.newSprite && grow.transform.localScale == Vec(2, 2, 1));
 		Click(0, 0);
 		Run(0.5f);
-		Assert.True(!show.thing2control.activeSelf && shake.transform.position != Vector3.zero);
+		Assert.True(!show.thing2control.activeSelf && Pos(shake) != Vector3.zero);
 		Run(0.6f);
 		Assert.True(show.thing2control.activeSelf && turn.transform.eulerAngles == Vec(0, 0, 90));
-		Assert.Equal(Vector3.zero, shake.transform.position);
+		Assert.Equal(Vector3.zero, Pos(shake));
 	}
 
 	[Fact]
@@ -55,12 +55,12 @@ public class EffectAndTouchTests : Scene {
 		come.startPoint = from.transform;
 		come.time = 1;
 		Frame();
-		Assert.True(direct.transform.position == Vec(-4, 0) && come.transform.position == Vec(-4, 0));
+		Assert.True(Pos(direct) == Vec(-4, 0) && Pos(come) == Vec(-4, 0));
 		Run(0.9f);
-		Assert.Equal(Vec(1, 6), offset.transform.position);
+		Assert.Equal(Vec(1, 6), Pos(offset));
 		Run(1.3f);
-		Assert.True(direct.transform.position == Vec(4, 2) && come.transform.position == Vec(2, 2));
-		Assert.Equal(Vec(2, 1), offset.transform.position);
+		Assert.True(Pos(direct) == Vec(4, 2) && Pos(come) == Vec(2, 2));
+		Assert.Equal(Vec(2, 1), Pos(offset));
 	}
 
 	[Fact]
@@ -82,7 +82,7 @@ public class EffectAndTouchTests : Scene {
 		Assert.Null(GameObject.Find("Pop"));
 		Click(-3, 0);
 		Click(-3, 1);
-		Assert.True(item.transform.position == Vec(-3, 1) && item.transform.eulerAngles == Vec(0, 0, 45));
+		Assert.True(Pos(item) == Vec(-3, 1) && item.transform.eulerAngles == Vec(0, 0, 45));
 		Assert.Single(AudioSource.playedAtPoint, c => c.name == "click");
 	}
 
@@ -149,10 +149,10 @@ public class EffectAndTouchTests : Scene {
 		GameObject bin = Box("Bin", -3, 0);
 		bin.AddComponent<RecycleFan>().fanAni = spin;
 		Run(0.5f);
-		Assert.True(!bin.collider2D.enabled && bin.transform.position != Vec(-3, 0));
+		Assert.True(!bin.collider2D.enabled && Pos(bin) != Vec(-3, 0));
 		Click(0, 0);
 		Run(2);
-		Assert.True(button.transform.position == Vec(3, 0) && spin.speed < 0.9f);
+		Assert.True(Pos(button) == Vec(3, 0) && spin.speed < 0.9f);
 		Run(5);
 		Assert.True(!spin.enabled && spin.speed == 0 && Sr(fan).sprite == button.fanSprite && bin.collider2D.enabled);
 	}

@@ -27,7 +27,7 @@ public class EndsAndGhostTests : Scene {
 		Run(1.1f);
 		Click(2, 0);
 		Run(1);
-		Assert.Equal(Vec(2, 0), move.myO.transform.position);
+		Assert.Equal(Vec(2, 0), Pos(move.myO));
 	}
 
 	WinCheck Picture(Sprite shown) {
@@ -78,9 +78,9 @@ public class EndsAndGhostTests : Scene {
 		Frame();
 		Assert.Equal(1, Clones("Stars"));
 		Run(1);
-		Assert.InRange(next.transform.position.x, -0.06f, -0.04f);
+		Assert.InRange(Pos(next).x, -0.06f, -0.04f);
 		Run(1.5f);
-		Assert.InRange(next.transform.position.x, -0.08f, -0.07f);
+		Assert.InRange(Pos(next).x, -0.08f, -0.07f);
 	}
 
 	[Theory]
@@ -156,16 +156,16 @@ public class EndsAndGhostTests : Scene {
 		fish.GetComponent<FishController>().speed = 300;
 		GhostGamePlay.num = 0;
 		for (int i = 0; i < 1000; i++) {
-			float x = fish.transform.position.x;
+			float x = Pos(fish).x;
 			Frame();
-			Vector3 p = fish.transform.position;
+			Vector3 p = Pos(fish);
 			Assert.True(p.x > -4.4f && p.x < 4.4f && p.y > -2.4f && p.y < 1.1f);
 			Assert.Equal(p.x < x ? 180 : 0, fish.transform.eulerAngles.y);
 		}
-		Vector3 caught = fish.transform.position;
+		Vector3 caught = Pos(fish);
 		Box("Net", caught.x, caught.y, 0.3f).tag = "GK";
 		Run(0.5f);
-		Assert.True(GhostGamePlay.num == 1 && AudioSource.playedAtPoint.Count == 1 && fish.transform.position.y < caught.y - 2);
+		Assert.True(GhostGamePlay.num == 1 && AudioSource.playedAtPoint.Count == 1 && Pos(fish).y < caught.y - 2);
 		Run(0.6f);
 		Assert.True(fish == null);
 	}

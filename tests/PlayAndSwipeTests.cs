@@ -25,7 +25,7 @@ public class PlayAndSwipeTests : Scene {
 		Run(2.9f);
 		Assert.True(play.onTargetAction.activeSelf);
 		Run(0.2f);
-		Assert.Equal(Vector3.zero, play.transform.position);
+		Assert.Equal(Vector3.zero, Pos(play));
 		Assert.True(!play.onTargetAction.activeSelf && Sr(play).enabled && play.collider2D.enabled);
 		Assert.True(button.collider2D.enabled && !hidden.collider2D.enabled);
 	}
@@ -44,7 +44,7 @@ public class PlayAndSwipeTests : Scene {
 		Drop(0, 0, 3, 0);
 		Assert.Equal(2, play.onTargetAnimator.GetInteger("stage"));
 		Run(4);
-		Assert.True(!Sr(play).enabled && play.transform.position == Vec(3, 0));
+		Assert.True(!Sr(play).enabled && Pos(play) == Vec(3, 0));
 	}
 
 	SwipeMenu Menu() {
@@ -71,7 +71,7 @@ public class PlayAndSwipeTests : Scene {
 		DragTo(3, 0.1f);
 		Release();
 		Run(1.1f);
-		Assert.Equal(Vec(1, 0), menu.transform.position);
+		Assert.Equal(Vec(1, 0), Pos(menu));
 		Click(2, 0);
 		Transform pot = menu.transform.GetChild(1), pan = menu.transform.GetChild(0);
 		Assert.True(pot.localScale == Vec(1.2f, 1.2f, 1) && menu.ButtonEffect.transform.parent == pot && LastPlayed() == "tap");
@@ -80,10 +80,10 @@ public class PlayAndSwipeTests : Scene {
 		Assert.True(pan.localScale == Vec(1.2f, 1.2f, 1) && pot.localScale == Vector3.one);
 		DragTo(0, -3);
 		GameObject shadow = GameObject.Find("PanShadow");
-		Assert.Equal(Vec(0, -3), shadow.transform.position);
+		Assert.Equal(Vec(0, -3), Pos(shadow));
 		Release();
 		Run(0.2f);
-		Assert.True(shadow.transform.position.y > -2.1f && !shadow.collider2D.enabled);
+		Assert.True(Pos(shadow).y > -2.1f && !shadow.collider2D.enabled);
 	}
 
 	class Swiper : SwipeScript {
@@ -114,6 +114,6 @@ public class PlayAndSwipeTests : Scene {
 		Swipe(80, 0, 0.6f);
 		Swipe(30, 0, 0.1f);
 		Assert.Equal("RLUD", swiper.heard);
-		Assert.True(swiper.transform.position.x > 0.9f);
+		Assert.True(Pos(swiper).x > 0.9f);
 	}
 }

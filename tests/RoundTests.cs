@@ -5,7 +5,7 @@ using Xunit;
 public class RoundTests : Scene {
 	// A 10 x 10 dust its checker clears at once, then slides the checker away.
 	static ClearDust Dust(GameObject parent, GameObject checker) {
-		GameObject dust = Make("Dust", parent.transform.position.x, 0, parent);
+		GameObject dust = Make("Dust", Pos(parent).x, 0, parent);
 		dust.AddComponent<SpriteRenderer>().sprite = Blank(10, 10);
 		Sr(dust).sprite.texture.SetPixel(5, 5, Color.white);
 		ClearDust clear = dust.AddComponent<ClearDust>();
@@ -131,13 +131,13 @@ public class RoundTests : Scene {
 		Assert.True(soap.Hint1.activeSelf);
 		Click(-3, 0);
 		Run(1.1f);
-		Assert.Equal(Vec(3, 1), bottle.transform.position);
+		Assert.Equal(Vec(3, 1), Pos(bottle));
 		Assert.True(GameObject.Find("Drops") != null && Sr(bottle).sprite == soap.step1 && !soap.Hint1.activeSelf);
 		Run(3);
 		Assert.True(soap.xaphong.activeSelf && Sr(bottle).sprite != soap.step1 && hand.mHint.activeSelf);
 		Run(1.1f);
-		Assert.Equal(Vec(-3, 0), bottle.transform.position);
-		Vector3 p = hand.mHint.transform.position;
+		Assert.Equal(Vec(-3, 0), Pos(bottle));
+		Vector3 p = Pos(hand.mHint);
 		Assert.True(p.x < 6 && p.x > 3 && p.y < 6 && p.y > 3);
 		Click(0, 3);
 		Assert.False(hand.mHint.activeSelf);
@@ -169,7 +169,7 @@ public class RoundTests : Scene {
 			Wash(0, 0);
 			Assert.True(body.collider2D.enabled && round.HintSample.activeSelf);
 			Run(0.5f);
-			Assert.InRange(round.HintSample.transform.position.y, 0.1f, 3f);
+			Assert.InRange(Pos(round.HintSample).y, 0.1f, 3f);
 			DropOn(3.5f, 0);
 			Assert.Same(rack.transform, body.transform.parent);
 		}

@@ -30,6 +30,9 @@ public abstract class Scene {
 
 	protected static Vector3 Vec(float x, float y, float z = 0) { return new Vector3(x, y, z); }
 
+	protected static Vector3 Pos(GameObject g) { return g.transform.position; }
+	protected static Vector3 Pos(Component c) { return c.transform.position; }
+
 	protected static SpriteRenderer Sr(GameObject g) { return g.GetComponent<SpriteRenderer>(); }
 	protected static SpriteRenderer Sr(Component c) { return Sr(c.gameObject); }
 

@@ -72,7 +72,7 @@ public class ScrubAndWaterTests : Scene {
 		Run(1.1f);
 		Drop(2, 2, 0, 0);
 		Run(1);
-		Assert.Equal(Vec(2, 2), next.transform.position);
+		Assert.Equal(Vec(2, 2), Pos(next));
 	}
 
 	[Fact]

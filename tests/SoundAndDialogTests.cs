@@ -156,5 +156,7 @@ public class SoundAndDialogTests : Scene {
 		}
 		Click(0, 0);
 		Assert.Equal(slides.url[System.Array.IndexOf(slides.pics, Sr(slides).sprite)], Application.openedURL);
+		Click(3, 0);
+		Assert.Equal(slider.link[System.Array.IndexOf(slider.img, Sr(slider).sprite)], Application.openedURL);
 	}
 }
