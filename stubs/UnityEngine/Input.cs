@@ -13,12 +13,12 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static bool held, heldThisFrame, heldLastFrame;
+		static bool heldThisFrame, heldLastFrame;
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 
 		// Host side: the pointer, the left button held, a key pressed for the next frame, the touches.
 		public static Vector3 mousePosition { get; set; }
-		public static bool leftButton { get { return held; } set { held = value; } }
+		public static bool leftButton { get; set; }
 		public static void PressKey(KeyCode key) { pressed.Add(key); }
 		public static Touch[] touches { get; set; } = new Touch[0];
 
@@ -31,7 +31,7 @@ namespace UnityEngine
 		internal static void NextFrame()
 		{
 			heldLastFrame = heldThisFrame;
-			heldThisFrame = held;
+			heldThisFrame = leftButton;
 			down.Clear();
 			down.UnionWith(pressed);
 			pressed.Clear();
@@ -39,7 +39,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			held = heldThisFrame = heldLastFrame = false;
+			leftButton = heldThisFrame = heldLastFrame = false;
 			pressed.Clear(); down.Clear();
 			mousePosition = Vector3.zero;
 			touches = new Touch[0];
