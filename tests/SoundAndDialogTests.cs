@@ -85,35 +85,28 @@ public class SoundAndDialogTests : Scene {
 	}
 
 	[Fact]
-	public void DialogsAreMadeOnceAndClosedByTheirButtons() {
+	public void DialogsAreMadeOnceHideTheBannerWhileOpenAndCloseByTheirButtonsOrEscape() {
 		GameManager gm = Manager();
+		Far("Ads").AddComponent<BannerControl>().showBanner = true;
 		gm.QuitDialog = Box("Quit", 20, 0, 4);
 		Box("Close", 21, 1, 0.5f, gm.QuitDialog).AddComponent<CoutineButton>();
-		gm.HomeDialog = Far("Home");
+		gm.HomeDialog = Box("Home", 0, 5, 4, Far("Prefabs", false));
+		gm.HomeDialog.AddComponent<DialogExitAddon>();
+		Box("Close", 1, 6, 0.5f, gm.HomeDialog).AddComponent<ExitOnClick>().thing2Del = gm.HomeDialog;
 		Frame();
+		GameManager.ShowBanner();
 		for (int i = 0; i < 3; i++) {
 			gm.showQuitDialog();
 			GameManager.showHomeDialog();
 		}
 		Frame();
-		Assert.True(Clones("Quit") == 1 && Clones("Home") == 1);
+		Assert.True(Clones("Quit") == 1 && Clones("Home") == 1 && !MyAdsManager.IsBannerShown());
 		Click(21, 1);
-		Assert.Equal(0, Clones("Quit"));
-		Box("Ok", 2, 2).AddComponent<ExitOnClick>().thing2Del = Far("Confirm");
-		Click(2, 2);
-		Assert.Null(GameObject.Find("Confirm"));
-	}
-
-	[Fact]
-	public void EscapeClosesADialogThatHidesTheBannerWhileOpen() {
-		Far("Ads").AddComponent<BannerControl>().showBanner = true;
-		GameManager.ShowBanner();
-		Far("Rate").AddComponent<DialogExitAddon>();
-		Frame();
-		Assert.False(MyAdsManager.IsBannerShown());
+		Click(1, 6);
+		Assert.True(Clones("Quit") == 0 && Clones("Home") == 0 && gm.HomeDialog && MyAdsManager.IsBannerShown());
+		GameManager.showHomeDialog();
 		Key(KeyCode.Escape);
-		Assert.Null(GameObject.Find("Rate"));
-		Assert.True(MyAdsManager.IsBannerShown());
+		Assert.True(Clones("Home") == 0 && MyAdsManager.IsBannerShown());
 	}
 
 	[Theory]

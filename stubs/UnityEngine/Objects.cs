@@ -25,7 +25,9 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject clone = Engine.CloneTree((GameObject)original, null);
+			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+			GameObject clone = Engine.CloneTree((GameObject)original, null, copies);
+			Engine.PointAtCopies(copies);
 			clone.name = original.name + "(Clone)";
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
