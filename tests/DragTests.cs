@@ -4,15 +4,26 @@ using Xunit;
 // Jobs 9 and 10: drag, drop on target.
 public class DragTests : Scene {
 	[Fact]
-	public void DraggedItemFollowsThePointerAndSpringsBack() {
-		GameObject item = Box("Item", 1, 1);
-		item.AddComponent<Drag>();
+	public void DraggedItemsFollowThePointerAndComeBackUnderAMovedParent() {
+		GameObject item = Box("Item", 1, 1, 1, Make("Shelf", 2, -2)), toy = Box("Toy", 1, -3, 1, Make("Menu", 0, -3));
+		Drag drag = item.AddComponent<Drag>();
+		DragOnMenu menu = toy.AddComponent<DragOnMenu>();
+		Press(1, -3);
+		Assert.False(toy.collider2D.enabled || menu.checkThingInAction());
+		DragTo(-2, -3);
+		Release();
+		Assert.True(Pos(toy) == Vec(-2, -3) && menu.checkThingInAction());
 		Press(1, 1);
 		DragTo(4, -1);
 		Assert.Equal(Vec(4, -1), Pos(item));
 		Release();
 		Run(1);
-		Assert.Equal(Vec(1, 1), Pos(item));
+		Assert.True(Pos(item) == Vec(1, 1) && Pos(toy) == Vec(1, -3) && toy.collider2D.enabled);
+		Press(1, 1);
+		DragTo(4, -1);
+		drag.SelfD();
+		menu.SelfD();
+		Assert.True(Pos(item) == Vec(1, 1) && Pos(toy) == Vec(1, -3));
 	}
 
 	[Fact]
@@ -28,20 +39,6 @@ public class DragTests : Scene {
 		Assert.False(drag.collider2D.enabled);
 		Run(1);
 		Assert.True(drag.collider2D.enabled);
-	}
-
-	[Fact]
-	public void MenuItemSpringsBackAfterItsDrop() {
-		GameObject item = Box("Item", 1, 1);
-		item.AddComponent<DragOnMenu>();
-		Press(1, 1);
-		Assert.False(item.collider2D.enabled);
-		DragTo(-2, 1);
-		Release();
-		Assert.Equal(Vec(-2, 1), Pos(item));
-		Run(0.3f);
-		Assert.Equal(Vec(1, 1), Pos(item));
-		Assert.True(item.collider2D.enabled);
 	}
 
 	DragItemToTarget Item() {
@@ -111,7 +108,7 @@ public class DragTests : Scene {
 		Assert.Equal(Vec(2, 2, 1), item.transform.localScale);
 		Assert.True(Sr(item.thing2Active).enabled && foam.enabled);
 		Frame();
-		Assert.True(item == null);
+		Assert.False(item);
 	}
 
 	[Fact]

@@ -26,10 +26,10 @@ public class EffectAndTouchTests : Scene {
 		grow.targetScale = Vec(2, 2, 1);
 		grow.time = 1;
 		Run(0.9f);
-		Assert.True(GameObject.Find("Hide") != null && turn.transform.eulerAngles.z < 40);
+		Assert.True(GameObject.Find("Hide") && turn.transform.eulerAngles.z < 40);
 		Assert.True(layer.renderer.sortingOrder == 7 && layer.renderer.sortingLayerName == "Front");
 		Run(0.2f);
-		Assert.True(GameObject.Find("Hide") == null && Sr(paint).sprite == paint.newSprite && grow.transform.localScale == Vec(2, 2, 1));
+		Assert.True(!GameObject.Find("Hide") && Sr(paint).sprite == paint.newSprite && grow.transform.localScale == Vec(2, 2, 1));
 		Click(0, 0);
 		Run(0.5f);
 		Assert.True(!show.thing2control.activeSelf && Pos(shake) != Vector3.zero);

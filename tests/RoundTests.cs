@@ -63,7 +63,7 @@ public class RoundTests : Scene {
 		Run(4.2f);
 		Assert.True(GameObject.Find("Dust") == null && Clones("Hand") == 1 && !bowl.enabled);
 		Wash(0, -1);
-		Assert.True(GameObject.Find("Water") != null && bowl.enabled && showHint.enabled);
+		Assert.True(GameObject.Find("Water") && bowl.enabled && showHint.enabled);
 		DropOn(3.5f, 0);
 		Assert.True(bowl.checkDone() && Clones("Hand") == 0 && !round.gio.collider2D.enabled);
 		Wash(0, 1);
@@ -104,13 +104,13 @@ public class RoundTests : Scene {
 		Object.Destroy(sponge);
 		Wash(0, 0);
 		Frame();
-		Assert.True(drop.enabled && drop.target.enabled && hint.enabled && GameObject.Find("Water") != null);
+		Assert.True(drop.enabled && drop.target.enabled && hint.enabled && GameObject.Find("Water"));
 		Assert.False(GameObject.Find("Dust") || steps.hintNuoc.activeSelf);
 	}
 
 	[Fact]
 	public void SoapBottleFillsTheSpongeThenTheHandPointsAtTheItem() {
-		HintMutXP.canShow = false;
+		HintMutXP.canShow = true;
 		Play2Manager round = Make("Round", 0, 0).AddComponent<Play2Manager>();
 		round.items.Add(Make("Plate", -6, 0));
 		round.spawnPos = Make("Spawn", 1, 1).transform;
@@ -132,7 +132,7 @@ public class RoundTests : Scene {
 		Click(-3, 0);
 		Run(1.1f);
 		Assert.Equal(Vec(3, 1), Pos(bottle));
-		Assert.True(GameObject.Find("Drops") != null && Sr(bottle).sprite == soap.step1 && !soap.Hint1.activeSelf);
+		Assert.True(GameObject.Find("Drops") && Sr(bottle).sprite == soap.step1 && !soap.Hint1.activeSelf && !hand.mHint.activeSelf);
 		Run(3);
 		Assert.True(soap.xaphong.activeSelf && Sr(bottle).sprite != soap.step1 && hand.mHint.activeSelf);
 		Run(1.1f);

@@ -6,6 +6,7 @@ public class HintMutXP : MonoBehaviour {
     public static bool canShow=false;
 	// Use this for initialization
 	void Start () {
+        canShow = false;
         mHint.SetActive(false);
 	}
 	

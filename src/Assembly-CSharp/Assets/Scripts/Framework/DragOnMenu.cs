@@ -25,7 +25,7 @@ public class DragOnMenu : MonoBehaviour {
 		dropPotision = transform.position;
 	}
 	public bool checkThingInAction(){
-		if (Vector3.Distance (transform.position, thingStartPosition) > 2) {
+		if (Vector3.Distance (transform.localPosition, thingStartPosition) > 2) {
 			return true;
 		}
 		return false;
@@ -52,7 +52,7 @@ public class DragOnMenu : MonoBehaviour {
 
 		onMove = false;
 		onGoal = false;
-		transform.position = thingStartPosition;	
+		transform.localPosition = thingStartPosition;	
 	}	
 
 	void OnMouseDown()
