@@ -65,7 +65,7 @@ public class EndsAndGhostTests : Scene {
 		Frame();
 		Assert.True(tray.collider2D.enabled);
 		Drop(0, 0, 5.5f, 0);
-		Assert.True(tray.GetComponent<ColliderHint>() == null && tray.transform.localScale == Vec(0.6f, 0.6f, 0.6f));
+		Assert.True(!tray.GetComponent<ColliderHint>() && tray.transform.localScale == Vec(0.6f, 0.6f, 0.6f));
 	}
 
 	[Fact]
@@ -167,6 +167,6 @@ public class EndsAndGhostTests : Scene {
 		Run(0.5f);
 		Assert.True(GhostGamePlay.num == 1 && AudioSource.playedAtPoint.Count == 1 && Pos(fish).y < caught.y - 2);
 		Run(0.6f);
-		Assert.True(fish == null);
+		Assert.False(fish);
 	}
 }

@@ -60,9 +60,9 @@ public class MenuAndLoadingTests : Scene {
 		Assert.Equal("click", LastPlayed());
 		Assert.True(Sr(next).sortingOrder == 10 && Sr(next.transform.GetChild(0)).sortingOrder == 10);
 		Run(1);
-		Assert.True(next.transform.localScale != Vector3.one && GameObject.Find("Bubbles") != null);
+		Assert.True(next.transform.localScale != Vector3.one && GameObject.Find("Bubbles"));
 		Run(0.5f);
-		Assert.True(GameObject.Find("Bubbles") == null && GameObject.Find("Banner") == null);
+		Assert.True(!GameObject.Find("Bubbles") && !GameObject.Find("Banner"));
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Assert.Equal("Kitchen", GameManager.nextLevelname);
 	}
@@ -78,7 +78,7 @@ public class MenuAndLoadingTests : Scene {
 
 	// The first scene keeps "LoadAdsApp"; GameManager.LoadLevel goes through "Loading".
 	void Loading(int caseToUse, int loadTime, int showTime) {
-		if (GameObject.Find("LoadAdsApp") == null) {
+		if (!GameObject.Find("LoadAdsApp")) {
 			GameObject ads = Far("LoadAdsApp");
 			ads.AddComponent<DontDestroyObject>();
 			LoadRemotePolicy policy = ads.AddComponent<LoadRemotePolicy>();
@@ -102,12 +102,12 @@ public class MenuAndLoadingTests : Scene {
 		Loading(1, 4, 2);
 		Frame();
 		Animator front = GameObject.Find("LoadingFront").GetComponent<Animator>();
-		Assert.True(GameObject.Find("Canvas") != null && front.enabled && front.speed == 0.5f);
+		Assert.True(GameObject.Find("Canvas") && front.enabled && front.speed == 0.5f);
 		Run(3.9f);
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Run(0.2f);
 		Assert.Equal("Kitchen", Application.loadedLevelName);
-		Assert.NotNull(GameObject.Find("LoadAdsApp"));
+		Assert.True(GameObject.Find("LoadAdsApp"));
 	}
 
 	[Theory]

@@ -61,7 +61,7 @@ public class RoundTests : Scene {
 		round.nextBtn = Far("Next", false);
 		round.gio = Box("Basket", 7, 3);
 		Run(4.2f);
-		Assert.True(GameObject.Find("Dust") == null && Clones("Hand") == 1 && !bowl.enabled);
+		Assert.True(!GameObject.Find("Dust") && Clones("Hand") == 1 && !bowl.enabled);
 		Wash(0, -1);
 		Assert.True(GameObject.Find("Water") && bowl.enabled && showHint.enabled);
 		DropOn(3.5f, 0);

@@ -35,9 +35,10 @@ public class ScrubAndWaterTests : Scene {
 		Assert.Equal(1f, Alpha(dust, 5, 20));
 		sponge.SetActive(true);
 		Frame();
+		Assert.True(Alpha(dust, 5, 20) < 0.02f);
 		Point(0, 0.05f);
 		Frame();
-		Assert.True(Alpha(dust, 5, 20) < 0.02f && Alpha(dust, 95, 20) == 1 && !dust.checkDone());
+		Assert.True(Alpha(dust, 95, 20) == 1 && !dust.checkDone());
 		Point(0.45f, 0.05f);
 		Frame();
 		Assert.True(dust.checkDone() && Clones("Stars") == 1 && !dust.transform.parent.collider2D.enabled);
@@ -112,9 +113,9 @@ public class ScrubAndWaterTests : Scene {
 		Frame();
 		Assert.False(dirt.audio.isPlaying);
 		Scrub(water, 0, 0, 35);
-		Assert.NotNull(GameObject.Find("Dirt"));
+		Assert.True(GameObject.Find("Dirt"));
 		Scrub(water, 0, 0, 10);
-		Assert.True(GameObject.Find("Dirt") == null && Clones("Stars") == 1);
+		Assert.True(!GameObject.Find("Dirt") && Clones("Stars") == 1);
 	}
 
 	[Fact]

@@ -49,10 +49,11 @@ public class SoundAndDialogTests : Scene {
 		for (int i = 0; i < 2; i++) {
 			SoundPlayAddon once = Far("Once").AddComponent<SoundPlayAddon>();
 			once.mode = SoundPlayAddon.PLAYMODE.BAD;
-			once.play1Time = true;
+			once.play1Time = once.playOnDel = true;
+			Object.Destroy(once.gameObject, 0.05f);
 			Run(0.1f);
 		}
-		Assert.Equal(3, AudioSource.playedAtPoint.Count);
+		Assert.Equal(4, AudioSource.playedAtPoint.Count);
 	}
 
 	[Fact]

@@ -12,7 +12,7 @@ public class SoundPlayAddon : MonoBehaviour {
 	public bool makeAnimation;
 	public Animator ani2Control;
 
-	private static bool isPlay = false;
+	private bool isPlay = false;
 	private float length2Back;
 	// Use this for initialization
 	void Start () {

@@ -246,6 +246,7 @@ public abstract class CanEraseable : MonoBehaviour {
 
     static Vector2 NearestPointStrict(Vector2 lineStart, Vector2 lineEnd, Vector2 point) {
         var fullDirection = lineEnd - lineStart;
+        if (fullDirection.sqrMagnitude == 0f) return lineStart;
         var lineDirection = Normalize(fullDirection);
         var closestPoint = Vector2.Dot(point - lineStart, lineDirection) / Vector2.Dot(lineDirection, lineDirection);
         return lineStart + Mathf.Clamp(closestPoint, 0.0f, fullDirection.magnitude) * lineDirection;

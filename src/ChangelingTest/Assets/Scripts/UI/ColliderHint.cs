@@ -14,6 +14,7 @@ public class ColliderHint : MonoBehaviour {
 
 	[HideInInspector]
     public static bool globalShow = true;
+    private static ColliderHint hider;
 
     public bool controlOther =false;
 
@@ -55,9 +56,10 @@ public class ColliderHint : MonoBehaviour {
         if (useStartPosRule) {
             if (transform.localPosition != startPos) {
                 globalShow = false;
+                hider = this;
             }
 
-            if (!globalShow && transform.localPosition == startPos) {
+            if (!globalShow && (!hider || !hider.enabled || hider.transform.localPosition == hider.startPos)) {
                 globalShow = true;
             }
         }
