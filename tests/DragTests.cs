@@ -120,7 +120,7 @@ public class DragTests : Scene {
 		Press(3, 0);
 		DragTo(3, 3);
 		Run(0.6f);
-		Assert.Equal(a.transform.localScale, b.transform.localScale);
+		Assert.Equal(Vector3.one * 2, a.transform.localScale + b.transform.localScale);
 		Release();
 		Run(1);
 		a.collider2D.enabled = false;

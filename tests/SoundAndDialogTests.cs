@@ -50,7 +50,7 @@ public class SoundAndDialogTests : Scene {
 			SoundPlayAddon once = Far("Once").AddComponent<SoundPlayAddon>();
 			once.mode = SoundPlayAddon.PLAYMODE.BAD;
 			once.play1Time = once.playOnDel = true;
-			Object.Destroy(once.gameObject, 0.05f);
+			Object.Destroy(once, 0.05f);
 			Run(0.1f);
 		}
 		Assert.Equal(4, AudioSource.playedAtPoint.Count);
