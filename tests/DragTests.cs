@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 and 10: drag, drop on target.
+// Drag, drop on target.
 public class DragTests : Scene {
 	[Fact]
 	public void DraggedItemsFollowThePointerAndComeBackUnderAMovedParent() {

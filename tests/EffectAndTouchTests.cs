@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 19 to 21: scene effects, touch items, sprite cutting.
+// Scene effects, touch items, sprite cutting.
 public class EffectAndTouchTests : Scene {
 	[Fact]
 	public void EffectsPlayOnStartOrClickAfterTheirDelay() {

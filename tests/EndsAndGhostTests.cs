@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 17 and 18: round ends, ghost hunt.
+// Round ends, ghost hunt.
 public class EndsAndGhostTests : Scene {
 	[Fact]
 	public void LastItemGoneEndsTheRound() {

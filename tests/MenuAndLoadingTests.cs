@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 4: level menu, level unlock, scene change, loading screen.
+// Level menu, level unlock, scene change, loading screen.
 public class MenuAndLoadingTests : Scene {
 	ChooseHint Menu(int saved) {
 		PlayerPrefs.SetInt("Level", saved);

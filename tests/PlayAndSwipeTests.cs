@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 11 and 12: drop to play, swipe menu.
+// Drop to play, swipe menu.
 public class PlayAndSwipeTests : Scene {
 	DragNPlayObject Toy(GameObject target) {
 		GameObject toy = Box("Ball", 0, 0);

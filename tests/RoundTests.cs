@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 15 and 16: the dish washing round and the wiping round.
+// The dish washing round and the wiping round.
 public class RoundTests : Scene {
 	// A 10 x 10 dust its checker clears at once, then slides the checker away.
 	static ClearDust Dust(GameObject parent, GameObject checker) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 and 14: scrub and paint, water.
+// Scrub and paint, water.
 public class ScrubAndWaterTests : Scene {
 	static Texture2D Solid(int w, int h) {
 		Texture2D t = new Texture2D(w, h);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 5 to 8: sounds, the sound switch, dialogs and quitting, ads and promotion.
+// Sounds, the sound switch, dialogs and quitting, ads and promotion.
 public class SoundAndDialogTests : Scene {
 	[Fact]
 	public void GameManagerPlaysMusicAndRandomGoodAndBadClipsWithTheirLength() {
