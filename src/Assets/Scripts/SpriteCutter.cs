@@ -2,12 +2,10 @@ using UnityEngine;
 
 public class SpriteCutter {
     public static Sprite Cut(Sprite input,float w,float h,Vector2 pivot){
-        Sprite re;
         Texture2D texture = input.texture;
         Rect rect = input.textureRect;
         rect.width*=w;
         rect.height*=h;
-        re = Sprite.Create(texture,rect,pivot);
-        return re;
+        return Sprite.Create(texture,rect,pivot);
     }
 }

@@ -117,17 +117,14 @@ public abstract class CanEraseable : MonoBehaviour {
             to.x = x;
             to.y = y;
 
-            float R2 = R;
-
-            int ThisEraseBoxTop = (int) Mathf.Clamp(Mathf.Min(from.y, to.y) - R2, 0, eraseTex.height);
-            int ThisEraseBoxlength = (int) Mathf.Clamp(Mathf.Min(from.x, to.x) - R2, 0, eraseTex.width);
-            float ThisEraseBoxbuttom = Mathf.Clamp(Mathf.Max(from.y, to.y) + R2, 0, eraseTex.height);
-            float ThisEraseBoxright = Mathf.Clamp(Mathf.Max(from.x, to.x) + R2, 0, eraseTex.width);
+            int ThisEraseBoxTop = (int) Mathf.Clamp(Mathf.Min(from.y, to.y) - R, 0, eraseTex.height);
+            int ThisEraseBoxlength = (int) Mathf.Clamp(Mathf.Min(from.x, to.x) - R, 0, eraseTex.width);
+            float ThisEraseBoxbuttom = Mathf.Clamp(Mathf.Max(from.y, to.y) + R, 0, eraseTex.height);
+            float ThisEraseBoxright = Mathf.Clamp(Mathf.Max(from.x, to.x) + R, 0, eraseTex.width);
 
             int ThisEraseBoxWidth = (int)(ThisEraseBoxright - ThisEraseBoxlength);
             int ThisEraseBoxHeight = (int)(ThisEraseBoxbuttom - ThisEraseBoxTop);
 
-            var blastRadius2 = R * R;
             var outerBlastRadius2 = (R + 1) * (R + 1);
 
             Color[] areaColors = eraseTex.GetPixels(ThisEraseBoxlength, ThisEraseBoxTop, ThisEraseBoxWidth, ThisEraseBoxHeight);

@@ -11,8 +11,7 @@ public GameObject effectWin;
 	// Update is called once per frame
 	void Update () {
 	if (transform.childCount <= 0) {
-						int i = 0;
-						for(i=0;i<3;i++){
+						for(int i=0;i<3;i++){
 								Instantiate(effectWin,new Vector3(Random.Range(-3,3),Random.Range(-3,3),0),Quaternion.identity);	
 						}
 						NextBtn.SetActive(true);
