@@ -10,7 +10,7 @@ public class ShowHint : MonoBehaviour {
 	private GameObject myHint;
 	private Collider2D targetTemp;
 	private bool canShow;
-	private bool FisrtTime = true;
+	private bool FirstTime = true;
 	private Vector3 startPos;
 	// Use this for initialization
 	void Start () {
@@ -48,9 +48,9 @@ public class ShowHint : MonoBehaviour {
 		}
 		
 		canShow = true;
-		if(FisrtTime){
+		if(FirstTime){
 			doShowHint();
-			FisrtTime = false;
+			FirstTime = false;
 		}else{
 			if(secondHintHideRule){
 				Invoke("doShowHint",1f);

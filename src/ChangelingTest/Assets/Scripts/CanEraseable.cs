@@ -118,24 +118,24 @@ public abstract class CanEraseable : MonoBehaviour {
             to.y = y;
 
             int ThisEraseBoxTop = (int) Mathf.Clamp(Mathf.Min(from.y, to.y) - R, 0, eraseTex.height);
-            int ThisEraseBoxlength = (int) Mathf.Clamp(Mathf.Min(from.x, to.x) - R, 0, eraseTex.width);
-            float ThisEraseBoxbuttom = Mathf.Clamp(Mathf.Max(from.y, to.y) + R, 0, eraseTex.height);
+            int ThisEraseBoxLeft = (int) Mathf.Clamp(Mathf.Min(from.x, to.x) - R, 0, eraseTex.width);
+            float ThisEraseBoxBottom = Mathf.Clamp(Mathf.Max(from.y, to.y) + R, 0, eraseTex.height);
             float ThisEraseBoxright = Mathf.Clamp(Mathf.Max(from.x, to.x) + R, 0, eraseTex.width);
 
-            int ThisEraseBoxWidth = (int)(ThisEraseBoxright - ThisEraseBoxlength);
-            int ThisEraseBoxHeight = (int)(ThisEraseBoxbuttom - ThisEraseBoxTop);
+            int ThisEraseBoxWidth = (int)(ThisEraseBoxright - ThisEraseBoxLeft);
+            int ThisEraseBoxHeight = (int)(ThisEraseBoxBottom - ThisEraseBoxTop);
 
             var outerBlastRadius2 = (R + 1) * (R + 1);
 
-            Color[] areaColors = eraseTex.GetPixels(ThisEraseBoxlength, ThisEraseBoxTop, ThisEraseBoxWidth, ThisEraseBoxHeight);
+            Color[] areaColors = eraseTex.GetPixels(ThisEraseBoxLeft, ThisEraseBoxTop, ThisEraseBoxWidth, ThisEraseBoxHeight);
 
             Color[] areaBasedColors = areaColors;
             if (canFill) {
-                areaBasedColors = coverTex.GetPixels(ThisEraseBoxlength, ThisEraseBoxTop, ThisEraseBoxWidth, ThisEraseBoxHeight);
+                areaBasedColors = coverTex.GetPixels(ThisEraseBoxLeft, ThisEraseBoxTop, ThisEraseBoxWidth, ThisEraseBoxHeight);
             }
 
             Color blankOut = new Color(0, 0, 0, 0.002f);
-            Vector2 startPoint = new Vector2(ThisEraseBoxlength, ThisEraseBoxTop);
+            Vector2 startPoint = new Vector2(ThisEraseBoxLeft, ThisEraseBoxTop);
 
 
             for (int localY = 0; localY < ThisEraseBoxHeight; ++localY) {
@@ -166,7 +166,7 @@ public abstract class CanEraseable : MonoBehaviour {
                 }
             }
 
-            eraseTex.SetPixels(ThisEraseBoxlength, ThisEraseBoxTop, ThisEraseBoxWidth, ThisEraseBoxHeight, areaColors);
+            eraseTex.SetPixels(ThisEraseBoxLeft, ThisEraseBoxTop, ThisEraseBoxWidth, ThisEraseBoxHeight, areaColors);
             eraseTex.Apply();
             from = to;
 

@@ -4,7 +4,7 @@ public class RotationEffect : MonoBehaviour {
 	public bool playOnClick;
 	public bool playOnStart=true;
 
-	Vector3 startRotaion;
+	Vector3 startRotation;
 
 	public Vector3 targetRotation;
 
