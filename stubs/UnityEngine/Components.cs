@@ -31,7 +31,7 @@ namespace UnityEngine
 			pixels = new Color[width * height];
 		}
 
-		int Index(int x, int y) { return (int)Mathf.Clamp(y, 0, height - 1) * width + (int)Mathf.Clamp(x, 0, width - 1); }
+		int Index(int x, int y) { return System.Math.Clamp(y, 0, height - 1) * width + System.Math.Clamp(x, 0, width - 1); }
 		public Color GetPixel(int x, int y) { return pixels[Index(x, y)]; }
 		public void SetPixel(int x, int y, Color c) { pixels[Index(x, y)] = c; }
 		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
